@@ -29,7 +29,7 @@ namespace FontTex1Bit.Tests
 
         private static DragEventArgs FileDrop(string path)
         {
-            return new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { path }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
+            return new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { path }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.None);
         }
 
         public DragDropEffects DragEffect(string path)
