@@ -225,9 +225,9 @@ namespace FontTex1Bit
 
                 System.Runtime.InteropServices.Marshal.Copy(dstPtr, dstBmp, 0, dstLen);
 
-                // Starts at 1, so the first character of the text file is never rendered; the
-                // count carries on across all eight planes.
-                var index = (UInt32)1;
+                // Starts at the first character of the text file; the count carries on across all
+                // eight planes.
+                var index = (UInt32)0;
                 for (int plane = 0; plane < 8; plane++){
                     // Cells are fontheight + 2 pixels square, so a 2048 texture at height 62 fits
                     // 33 cells per row and per column; bounds stop before a partial cell at the
@@ -246,7 +246,8 @@ namespace FontTex1Bit
                             int w = face_.Glyph.Bitmap.Width;
                             int h = face_.Glyph.Bitmap.Rows;
 
-                            // Blank glyphs such as spaces take up a cell but get no JSON entry.
+                            // An empty bitmap takes up a cell but gets no JSON entry; FreeType's mono mode
+                            // gives a space a blank 1x1 bitmap, which gets one.
                             if (w > 0 && h > 0){
                                 var srcPitch = face_.Glyph.Bitmap.Pitch;
                                 var srcPtr = face_.Glyph.Bitmap.Buffer;
