@@ -22,14 +22,14 @@ namespace FontTex1Bit.Tests
         }
 
         [Theory]
-        [InlineData(TestForm.DejaVuSans)]
-        [InlineData("SjisOnly.ttf")]
-        public void DropFont_ShowsItsNamesAndFaceCount(string font)
+        [InlineData(false)]
+        [InlineData(true)]
+        public void DropFont_ShowsItsNamesAndFaceCount(bool sjisOnly)
         {
             using (var form = new TestForm())
             {
                 // The Shift-JIS-only font has no Unicode charmap, so it loads through the fallback.
-                form.Drop(font == "SjisOnly.ttf" ? TestForm.SjisOnly : font);
+                form.Drop(sjisOnly ? TestForm.SjisOnly : TestForm.DejaVuSans);
                 Assert.Equal("DejaVu Sans", form.Read("FamilyNameLabel"));
                 Assert.Equal("1", form.Read("FaceCountLabel"));
                 Assert.Equal("Book", form.Read("StyleNameLabel"));
