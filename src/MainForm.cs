@@ -74,6 +74,7 @@ namespace FontTex1Bit
         private char[] ReadText(string filename){
             StreamReader sr = new StreamReader(filename, Encoding.GetEncoding("utf-8"));
             string text = sr.ReadToEnd();
+            sr.Close();
             // Line breaks are removed so every remaining character, spaces included, gets a cell.
             text = text.Replace("\r\n", "");
             text = text.Replace("\n", "");
@@ -100,7 +101,10 @@ namespace FontTex1Bit
 
         private void handleFiles(string file)
         {
+            var oldface = face_;
             face_ = freetype_.NewFace(file, 0);
+            if (oldface != null)
+                oldface.Dispose();
             face_.Generic = new Generic(IntPtr.Zero, OnFaceDestroyed);
             // Unicode charmap first; if it can't be selected, Shift-JIS is used with converters
             // between the two.
@@ -256,7 +260,7 @@ namespace FontTex1Bit
                                 System.Runtime.InteropServices.Marshal.Copy(srcPtr, buf, 0, buf.Length);
 
                                 // A glyph taller or wider than the cell is written past it, since
-                                // copyImage does not clip to the cell.
+                                // copyImage clips to the texture but not to the cell.
                                 copyImage(x + 1, y + 1, image.Width, image.Height, dstBitmapData.Stride, plane, dstBmp, buf, w, h, srcPitch);
 
                                 // The JSON key is the character from the text file, not the code
@@ -274,6 +278,7 @@ namespace FontTex1Bit
                 image.UnlockBits(dstBitmapData);
 
                 image.Save(savefilename, System.Drawing.Imaging.ImageFormat.Png);
+                image.Dispose();
 
                 WriteJson(savefilename);
             }
@@ -352,9 +357,9 @@ namespace FontTex1Bit
         public void copyImage(int x, int y, int w, int h, int stride, int b, byte[] dst, byte[] src, int srcw, int srch, int srcpitch){
             // x and y are the cell origin plus 1, leaving a one-pixel gutter around every glyph.
             int dstoffset = stride * y + x;
-            for (int index = 0; index < srch; index++){
+            for (int index = 0; index < srch && y + index < h; index++){
                 int dstindex = dstoffset;
-                for (int index2 = 0; index2 < srcw; index2++){
+                for (int index2 = 0; index2 < srcw && x + index2 < w; index2++){
                     int remain = index2 % 8;
                     int r = 7 - remain;
                     // FreeType mono bitmaps pack 8 pixels per byte with the leftmost pixel in the

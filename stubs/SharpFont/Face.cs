@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 
 namespace SharpFont
 {
-    public sealed class Face
+    public sealed class Face : IDisposable
     {
         private readonly IntPtr handle_;
         private Generic generic_;
@@ -54,6 +54,12 @@ namespace SharpFont
         public void LoadGlyph(uint glyphIndex, LoadFlags flags, LoadTarget target)
         {
             FT.Check(FT.FT_Load_Glyph(handle_, glyphIndex, (int)flags | (int)target));
+        }
+
+        // Frees the face; FreeType calls the Generic finalizer on the way.
+        public void Dispose()
+        {
+            FT.Check(FT.FT_Done_Face(handle_));
         }
     }
 

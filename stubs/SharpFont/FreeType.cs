@@ -11,6 +11,7 @@ namespace SharpFont
 
         [DllImport(Lib)] public static extern int FT_Init_FreeType(out IntPtr library);
         [DllImport(Lib)] public static extern int FT_New_Face(IntPtr library, string filepathname, long face_index, out IntPtr face);
+        [DllImport(Lib)] public static extern int FT_Done_Face(IntPtr face);
         [DllImport(Lib)] public static extern int FT_Select_Charmap(IntPtr face, Encoding encoding);
         [DllImport(Lib)] public static extern int FT_Set_Pixel_Sizes(IntPtr face, uint pixel_width, uint pixel_height);
         [DllImport(Lib)] public static extern uint FT_Get_Char_Index(IntPtr face, ulong charcode);

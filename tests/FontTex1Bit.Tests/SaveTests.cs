@@ -83,8 +83,9 @@ namespace FontTex1Bit.Tests
                 var buffer = new byte[bitmap.Rows * bitmap.Pitch];
                 Marshal.Copy(bitmap.Buffer, buffer, 0, buffer.Length);
                 int plane = k / 16, x = 1 + k % 4 * Pitch, y = 1 + k % 16 / 4 * Pitch;
-                for (int row = 0; row < bitmap.Rows; row++)
-                    for (int col = 0; col < bitmap.Width; col++)
+                // Only what lies inside the texture is drawn.
+                for (int row = 0; row < bitmap.Rows && y + row < TexSize; row++)
+                    for (int col = 0; col < bitmap.Width && x + col < TexSize; col++)
                     {
                         int bit = (buffer[row * bitmap.Pitch + col / 8] >> (7 - col % 8)) & 1;
                         Assert.Equal(bit, (pixels[(y + row) * TexSize + x + col] >> plane) & 1);
@@ -108,6 +109,14 @@ namespace FontTex1Bit.Tests
         {
             // 22 characters: plane 1 is used too; a space and a second 'A' take cells too.
             AssertAtlas(TestForm.DejaVuSans, Encoding.Unicode, c => c, "ABCDEFGHIJ KLM\nNOPQRSTA");
+        }
+
+        [Fact]
+        public void Save_ClipsGlyphsOverTheTexturesEdge()
+        {
+            // At height 14 'Ǆ' is 18 pixels wide and 'Ĵ' 17 tall: in the last column and the last
+            // row they reach past the texture's right edge and bottom.
+            AssertAtlas(TestForm.DejaVuSans, Encoding.Unicode, c => c, "ABCǄEFGHIJKLĴNOǄ");
         }
 
         [Fact]
