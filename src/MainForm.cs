@@ -134,20 +134,20 @@ namespace FontTex1Bit
         /// </summary>
         private static UInt32 ToUnicode(UInt32 shiftjis){
             if (shiftjis <= 0xFF){
-                byte[] shiftjmsbytes = { (byte)((shiftjis >> 0) & 0xFF) };
-                string str = Encoding.GetEncoding(932).GetString(shiftjmsbytes);
+                byte[] shiftjisbytes = { (byte)((shiftjis >> 0) & 0xFF) };
+                string str = Encoding.GetEncoding(932).GetString(shiftjisbytes);
                 return (UInt32)str[0];
             }else if (shiftjis <= 0xFFFF){
-                byte[] shiftjmsbytes = { (byte)((shiftjis >> 8) & 0xFF), (byte)((shiftjis >> 0) & 0xFF) };
-                string str = Encoding.GetEncoding(932).GetString(shiftjmsbytes);
+                byte[] shiftjisbytes = { (byte)((shiftjis >> 8) & 0xFF), (byte)((shiftjis >> 0) & 0xFF) };
+                string str = Encoding.GetEncoding(932).GetString(shiftjisbytes);
                 return (UInt32)str[0];
             }else if (shiftjis <= 0xFFFFFF){
-                byte[] shiftjmsbytes = { (byte)((shiftjis >> 16) & 0xFF), (byte)((shiftjis >> 8) & 0xFF), (byte)((shiftjis >> 0) & 0xFF) };
-                string str = Encoding.GetEncoding(932).GetString(shiftjmsbytes);
+                byte[] shiftjisbytes = { (byte)((shiftjis >> 16) & 0xFF), (byte)((shiftjis >> 8) & 0xFF), (byte)((shiftjis >> 0) & 0xFF) };
+                string str = Encoding.GetEncoding(932).GetString(shiftjisbytes);
                 return (UInt32)str[0];
             }else{
-                byte[] shiftjmsbytes = { (byte)((shiftjis >> 24) & 0xFF), (byte)((shiftjis >> 16) & 0xFF), (byte)((shiftjis >> 8) & 0xFF), (byte)((shiftjis >> 0) & 0xFF) };
-                string str = Encoding.GetEncoding(932).GetString(shiftjmsbytes);
+                byte[] shiftjisbytes = { (byte)((shiftjis >> 24) & 0xFF), (byte)((shiftjis >> 16) & 0xFF), (byte)((shiftjis >> 8) & 0xFF), (byte)((shiftjis >> 0) & 0xFF) };
+                string str = Encoding.GetEncoding(932).GetString(shiftjisbytes);
                 return (UInt32)str[0];
             }
         }
