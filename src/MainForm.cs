@@ -95,11 +95,11 @@ namespace FontTex1Bit
                     TextFileTextBox.Text = head;
                     outputtext_ = ReadText(head);
                 }else
-                    handleFiles(head);
+                    loadFont(head);
             }
         }
 
-        private void handleFiles(string file)
+        private void loadFont(string file)
         {
             var oldface = face_;
             face_ = freetype_.NewFace(file, 0);
