@@ -305,8 +305,8 @@ namespace FontTex1Bit
             glyph.height = h;
             // Ascender scaled from font units to the pixel size; renderTop is how far below the
             // ascender line the bitmap top sits.
-            var nominal_height = (face_.Ascender * face_.Size.Metrics.NominalHeight) / face_.UnitsPerEM;
-            glyph.renderTop = nominal_height - face_.Glyph.BitmapTop;
+            var ascender = (face_.Ascender * face_.Size.Metrics.NominalHeight) / face_.UnitsPerEM;
+            glyph.renderTop = ascender - face_.Glyph.BitmapTop;
             glyph.renderLeft = face_.Glyph.BitmapLeft;
             // Advance stays in FreeType 26.6 fixed point, 64 units per pixel; FT_PosToInt would
             // round it to whole pixels.
