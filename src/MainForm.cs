@@ -354,34 +354,34 @@ namespace FontTex1Bit
             }
         }
 
-        public void copyImage(int x, int y, int w, int h, int stride, int b, byte[] dst, byte[] src, int srcw, int srch, int srcpitch){
+        public void copyImage(int x, int y, int w, int h, int stride, int plane, byte[] dst, byte[] src, int srcw, int srch, int srcpitch){
             // x and y are the cell origin plus 1, leaving a one-pixel gutter around every glyph.
             int dstoffset = stride * y + x;
-            for (int index = 0; index < srch && y + index < h; index++){
+            for (int row = 0; row < srch && y + row < h; row++){
                 int dstindex = dstoffset;
-                for (int index2 = 0; index2 < srcw && x + index2 < w; index2++){
-                    int remain = index2 % 8;
-                    int r = 7 - remain;
+                for (int column = 0; column < srcw && x + column < w; column++){
+                    int remain = column % 8;
+                    int shift = 7 - remain;
                     // FreeType mono bitmaps pack 8 pixels per byte with the leftmost pixel in the
-                    // high bit; this pulls one pixel out and shifts it to bit b of the destination
+                    // high bit; this pulls one pixel out and shifts it to the plane's bit of the destination
                     // byte.
-                    byte tmp = (byte)(((src[index * srcpitch + index2 / 8] & (0x80 >> remain)) >> r) << b);
+                    byte pixel = (byte)(((src[row * srcpitch + column / 8] & (0x80 >> remain)) >> shift) << plane);
                     // OR keeps the other planes' bits intact, so each plane stores a different
                     // glyph in the same pixels.
-                    dst[dstindex] |= (byte)(tmp & (1 << b));
+                    dst[dstindex] |= (byte)(pixel & (1 << plane));
                     dstindex++;
                 }
                 dstoffset += stride;
             }
         }
 
-        public void copyImageNormal(int x, int y, int w, int h, int stride, int b, byte[] dst, byte[] src, int srcw, int srch, int srcpitch)
+        public void copyImageNormal(int x, int y, int w, int h, int stride, int plane, byte[] dst, byte[] src, int srcw, int srch, int srcpitch)
         {
             int dstoffset = stride * y + x;
-            for (int index = 0; index < srch; index++){
+            for (int row = 0; row < srch; row++){
                 int dstindex = dstoffset;
-                for (int index2 = 0; index2 < srcw; index2++){
-                    dst[dstindex] = src[index * srcpitch + index2];
+                for (int column = 0; column < srcw; column++){
+                    dst[dstindex] = src[row * srcpitch + column];
                     dstindex++;
                 }
                 dstoffset += stride;
