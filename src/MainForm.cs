@@ -54,7 +54,7 @@ namespace FontTex1Bit
         }
 
         private static UInt32 Passthrough(char[] uni, UInt32 index){
-            return (UInt32)uni[index];
+            return uni[index];
         }
 
         private void MainForm_DragEnter(object sender, DragEventArgs e)
@@ -79,8 +79,7 @@ namespace FontTex1Bit
             text = text.Replace("\r\n", "");
             text = text.Replace("\n", "");
             text = text.Replace("\r", "");
-            char[] strtable = text.ToCharArray();
-            return strtable;
+            return text.ToCharArray();
         }
 
         private void MainForm_DragDrop(object sender, DragEventArgs e)
@@ -136,19 +135,19 @@ namespace FontTex1Bit
             if (shiftjis <= 0xFF){
                 byte[] shiftjisbytes = { (byte)((shiftjis >> 0) & 0xFF) };
                 string str = Encoding.GetEncoding(932).GetString(shiftjisbytes);
-                return (UInt32)str[0];
+                return str[0];
             }else if (shiftjis <= 0xFFFF){
                 byte[] shiftjisbytes = { (byte)((shiftjis >> 8) & 0xFF), (byte)((shiftjis >> 0) & 0xFF) };
                 string str = Encoding.GetEncoding(932).GetString(shiftjisbytes);
-                return (UInt32)str[0];
+                return str[0];
             }else if (shiftjis <= 0xFFFFFF){
                 byte[] shiftjisbytes = { (byte)((shiftjis >> 16) & 0xFF), (byte)((shiftjis >> 8) & 0xFF), (byte)((shiftjis >> 0) & 0xFF) };
                 string str = Encoding.GetEncoding(932).GetString(shiftjisbytes);
-                return (UInt32)str[0];
+                return str[0];
             }else{
                 byte[] shiftjisbytes = { (byte)((shiftjis >> 24) & 0xFF), (byte)((shiftjis >> 16) & 0xFF), (byte)((shiftjis >> 8) & 0xFF), (byte)((shiftjis >> 0) & 0xFF) };
                 string str = Encoding.GetEncoding(932).GetString(shiftjisbytes);
-                return (UInt32)str[0];
+                return str[0];
             }
         }
 
@@ -231,7 +230,7 @@ namespace FontTex1Bit
 
                 // Starts at the first character of the text file; the count carries on across all
                 // eight planes.
-                var index = (UInt32)0;
+                UInt32 index = 0;
                 for (int plane = 0; plane < 8; plane++){
                     // Cells are fontheight + 2 pixels square, so a 2048 texture at height 62 fits
                     // 33 cells per row and per column; bounds stop before a partial cell at the
