@@ -362,8 +362,8 @@ namespace FontTex1Bit
                     int remain = column % 8;
                     int shift = 7 - remain;
                     // FreeType mono bitmaps pack 8 pixels per byte with the leftmost pixel in the
-                    // high bit; this pulls one pixel out and shifts it to the plane's bit of the destination
-                    // byte.
+                    // high bit; this pulls one pixel out and shifts it to the plane's bit of the
+                    // destination byte.
                     byte pixel = (byte)(((src[row * srcpitch + column / 8] & (0x80 >> remain)) >> shift) << plane);
                     // OR keeps the other planes' bits intact, so each plane stores a different
                     // glyph in the same pixels.
