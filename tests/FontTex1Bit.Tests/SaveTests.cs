@@ -99,6 +99,7 @@ namespace FontTex1Bit.Tests
                     Assert.Equal(new[] { plane, x, y, bitmap.Width, bitmap.Rows, face.Glyph.BitmapLeft, top, (int)face.Glyph.Advance.X, (int)face.Glyph.Advance.Y }, entries[table[k]]);
                 }
             }
+            face.Dispose();
             Assert.Equal(placed.OrderBy(c => c), entries.Keys.OrderBy(c => c));
             Assert.True(bits > 0);
             Assert.Equal(bits, pixels.Sum(p => Enumerable.Range(0, 8).Count(b => (p >> b & 1) == 1)));
